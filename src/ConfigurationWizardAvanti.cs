@@ -94,17 +94,18 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         #region Private Methods
         void Init()
         {
-            string hasToStr = "\\";
+            string hasToStr = Path.DirectorySeparatorChar.ToString();
             char[] hasToChar = hasToStr.ToCharArray();
             string[] stringArray = null;
 
-            // The last two path segments are dropped. Example: "C:\A\B\C\D" splits into 5 parts,
-            // and the first 3 give "C:\A\B". The path needs at least one backslash, otherwise the
-            // count is negative and String.Join throws.
+            // The last two path segments are dropped, split and joined on the platform's directory
+            // separator. Example: "C:\A\B\C\D" splits into 5 parts, and the first 3 give "C:\A\B".
+            // The path needs at least one separator, otherwise the count is negative and
+            // String.Join throws.
             stringArray = ConnectivityPackagePath.Split(hasToChar);
 
             if (stringArray.Length > 0)
-                ConPackRootPath = String.Join("\\", stringArray, 0, (stringArray.Length - 2));
+                ConPackRootPath = String.Join(hasToStr, stringArray, 0, (stringArray.Length - 2));
 
             mre = new ManualResetEvent(false); //mre is used for identification of retrieved parameters.
 
@@ -210,7 +211,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         //Sets the default picture to the Wizard
         void SetDRAVEVIOLogo()
         {
-            string hasToStr = "\\";
+            string hasToStr = Path.DirectorySeparatorChar.ToString();
             char[] hasToChar = hasToStr.ToCharArray();
             string[] stringArray = null;
 
@@ -218,10 +219,10 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
 
             string logoPath = "";
             if (stringArray.Length > 0)
-                logoPath = String.Join("\\", stringArray, 0, (stringArray.Length - 2));
+                logoPath = String.Join(hasToStr, stringArray, 0, (stringArray.Length - 2));
             try
             {
-                Image image = Image.FromFile(logoPath + "\\FI IED Common\\Configuration Wizard\\dravevio_logo.gif");
+                Image image = Image.FromFile(Path.Combine(logoPath, "FI IED Common", "Configuration Wizard", "dravevio_logo.gif"));
                 // The logo is scaled to 64×32.
                 parentWizard.Picture = image.GetThumbnailImage(64, 32, null, System.IntPtr.Zero);
             }
