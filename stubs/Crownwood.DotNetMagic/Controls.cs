@@ -74,8 +74,8 @@ namespace Crownwood.DotNetMagic.Controls
             AddButton(buttons, backButton, "Back");
             TrailerPanel.Controls.Add(buttons);
 
-            backButton.Click += delegate { Move(BackClick, -1); };
-            nextButton.Click += delegate { Move(NextClick, 1); };
+            backButton.Click += delegate { MovePage(BackClick, -1); };
+            nextButton.Click += delegate { MovePage(NextClick, 1); };
             finishButton.Click += delegate { if (FinishClick != null) FinishClick(this, EventArgs.Empty); };
             cancelButton.Click += delegate { if (CancelClick != null) CancelClick(this, EventArgs.Empty); };
 
@@ -90,7 +90,7 @@ namespace Crownwood.DotNetMagic.Controls
         }
 
         // Unless a handler cancels, the control moves one page.
-        void Move(CancelEventHandler handler, int step)
+        void MovePage(CancelEventHandler handler, int step)
         {
             CancelEventArgs e = new CancelEventArgs();
             if (handler != null)
