@@ -11,6 +11,8 @@ namespace Crownwood.DotNetMagic.Forms
 
         public WizardDialog()
         {
+            // The pages are laid out for a 5x13 font; Mono's default font would scale them up.
+            AutoScale = false;
             wizardControl.FinishClick += delegate { Close(); };
             wizardControl.CancelClick += delegate { Close(); };
             Controls.Add(wizardControl);
