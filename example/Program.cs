@@ -1,8 +1,8 @@
 // The one short example that does the host's part: it builds the host's objects from the
 // stand-in, joins the wizard to them and runs the wizard in a window.
-// Arguments, each with a default: protocol (IEC61850), gateway IP (127.0.0.1; "" leaves it
-// out), IED type (REF 610), structure (engineering or project), the relay's answers to F
-// (REF 610) and to 000V228 (B).
+// Arguments, each with a default: protocol (IEC61850), gateway IP (127.0.0.1), IED type
+// (REF 610), structure (engineering or project), the relay's answers to F (REF 610) and to
+// 000V228 (B). An empty argument leaves that property out.
 using System;
 using System.Drawing;
 using System.IO;
@@ -33,13 +33,12 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti.Example
 
             DataStructureObject station = new DataStructureObject(DataStructureObjectType.StationNode, null, DataStructureType.Engineering, DataStructureType.Proj);
             DataStructureObject gateway = new DataStructureObject(DataStructureObjectType.Gateway, station, DataStructureType.Engineering);
-            if (values[1] != "")
-                gateway.SetPropertyValue("IP", values[1]);
             Relay = new DataStructureObject(DataStructureObjectType.IED, gateway, DataStructureType.Engineering, DataStructureType.Proj);
-            Relay.SetPropertyValue("ProtocolName", values[0]);
-            Relay.SetPropertyValue("IEDType", values[2]);
-            Relay.SetPropertyValue("F", values[4]);
-            Relay.SetPropertyValue("000V228", values[5]);
+            Set(gateway, "IP", values[1]);
+            Set(Relay, "ProtocolName", values[0]);
+            Set(Relay, "IEDType", values[2]);
+            Set(Relay, "F", values[4]);
+            Set(Relay, "000V228", values[5]);
 
             PCMObjectType relayType = new PCMObjectType();
             relayType.Verbs.Add(new PCMVerb("WizardImport", o => Kernel.Navigator.OutputWindow.AddPane().OutputText("WizardImport generated the configuration of " + o.Caption + " (" + o.Dso.GetPropertyValue("IEDType") + ")")));
@@ -64,6 +63,13 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti.Example
             WizardControl = Wizard.Controls.OfType<WizardControl>().First();
             Control = new PCMConfigurationWizardControl(WizardControl);
             Control.Picture = new Bitmap(64, 32);
+        }
+
+        // An empty argument leaves the property out.
+        static void Set(DataStructureObject dso, string name, string value)
+        {
+            if (value != "")
+                dso.SetPropertyValue(name, value);
         }
 
         // Joins the wizard as the host does; the wizard opens on its first page.

@@ -191,11 +191,11 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 for (int n = 0; n < WizardPageOfflineOffsetValues.Length; ++n)
                     WizardPageOfflineOffsetValues[n] = 0;
 
-                // Index n+1 is GenerateConfPage, so in both modes Next from it skips one page.
-                // Example: with two communication pages the index is 3, and Next goes to 5,
-                // bypassing TestCommunicationPage at 4.
+                // Index n+1 is GenerateConfPage. Offline, Next from it skips one page. Example: with
+                // two communication pages the index is 3, and Next goes to 5, bypassing
+                // TestCommunicationPage at 4. Online, Next goes on to TestCommunicationPage.
                 WizardPageOfflineOffsetValues[(numOfCommunicationWizardPages + 1)] = 1;
-                WizardPageOnlineOffsetValues[(numOfCommunicationWizardPages + 1)] = 1;
+                WizardPageOnlineOffsetValues[(numOfCommunicationWizardPages + 1)] = 0;
             }
         }
 
@@ -756,8 +756,8 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 // normal handling, so those pages can move among themselves. Every other move is
                 // made here: the current index is pushed onto BackIndex and the default move is
                 // cancelled. Example with two communication pages: 0→1 is handled here and pushes
-                // 0, 1→2 passes through, and 2→3 is handled here and pushes 2. From
-                // GenerateConfPage at 3 the skip of 1 leads to 5, the FinishPage.
+                // 0, 1→2 passes through, and 2→3 is handled here and pushes 2. Online nothing is
+                // skipped, so GenerateConfPage at 3 leads to TestCommunicationPage at 4.
                 int newIndex = wizardControl.SelectedIndex + WizardPageOnlineOffsetValues[wizardControl.SelectedIndex] + 1;
 
                 //Allow to pass through as many times as there are wizard pages because the other wizard pages
@@ -814,8 +814,8 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
             {
                 // This pops the index pushed by the matching Next. The pass-through range here is
                 // the same one Next uses, so every push is paired with one pop. Example with two
-                // communication pages: Back from FinishPage at 5 returns to 3, not to the skipped
-                // TestCommunicationPage at 4.
+                // communication pages, offline: Back from FinishPage at 5 returns to 3, not to the
+                // skipped TestCommunicationPage at 4; online it returns to 4.
                 wiz.SelectedIndex = (int)BackIndex.Pop();
                 e.Cancel = true;//Prevent normal handling
             }
