@@ -1207,8 +1207,8 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         /// <summary>
         /// The steps run in this order: binary type, open the local file, PASV data socket,
         /// optional REST, RETR, receive until the data socket closes, then read the completion
-        /// reply. The server only sends 226/250 after the data transfer, so that reply is read
-        /// last.
+        /// reply. The server sends 226/250 after the data transfer, so that reply is read last,
+        /// unless a small file was sent before the 150 was read and both came in one read.
         /// </summary>
         void FTPDownload(string remFileName, string locFile, bool resume)
         {
@@ -1265,8 +1265,10 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
             //--->send the command to download<---
             SendFTPCommand("RETR " + remFileName);
 
-            // 150 and 125 are the preliminary replies that say the transfer is starting.
-            if (retValue != 150 && retValue != 125)
+            // 150 and 125 are the preliminary replies that say the transfer is starting. When the
+            // completion reply came in the same read, ReadFTPLine kept that one.
+            bool completed = (retValue == 226 || retValue == 250);
+            if (retValue != 150 && retValue != 125 && !completed)
             {
                 throw new IOException(reply.Substring(4));
             }
@@ -1296,7 +1298,8 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
             }
 
             //---->read the reply from the server<---
-            ReadFTPReply();
+            if (!completed)
+                ReadFTPReply();
 
             //if the reply is _not_ 226/250 transfer complete/requested file action complete
             //then raise an exception

@@ -96,8 +96,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti.Tests
             return captions;
         }
 
-        // pyftpdlib on 127.0.0.1, port 21, serving spazc40x.cid with one IED of the given type. The
-        // file outgrows the socket buffers, so the server's 226 cannot come in one read with its 150.
+        // pyftpdlib on 127.0.0.1, port 21, serving spazc40x.cid with one IED of the given type.
         sealed class Gateway : IDisposable
         {
             public readonly string Cid;
@@ -107,8 +106,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti.Tests
             {
                 string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gateway")).FullName;
                 Cid = Path.Combine(folder, "spazc40x.cid");
-                File.WriteAllText(Cid, "<SCL xmlns=\"http://www.iec.ch/61850/2003/SCL\"><IED name=\"GW1\" type=\"" + iedType
-                    + "\"/><Private>" + new string(' ', 8 << 20) + "</Private></SCL>");
+                File.WriteAllText(Cid, "<SCL xmlns=\"http://www.iec.ch/61850/2003/SCL\"><IED name=\"GW1\" type=\"" + iedType + "\"/></SCL>");
                 ProcessStartInfo start = new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p 21 -u " + user + " -P " + password + " -d " + folder);
                 start.UseShellExecute = false;
                 start.RedirectStandardError = true;
