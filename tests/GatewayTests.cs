@@ -56,14 +56,34 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti.Tests
         }
 
         [Fact]
-        public void MissingGatewayIpWarnsAndDownloadsNothing()
+        public void MissingOrUnreachableGatewayWarnsAndDownloadsNothing()
         {
             File.Delete(Downloaded);
-            Host host = ShowScanPage("IEC61850", "");
-            List<string> dialogs = WhileAnswering(() => Click(host, "GenerateButton"), form => form.Close());
-            host.Wizard.Close();
-            Assert.Equal(new[] { "Read configuration" }, dialogs);
-            Assert.False(File.Exists(Downloaded));
+            foreach (string ip in new[] { "", "127.0.0.1" })
+            {
+                Host host = ShowScanPage("IEC61850", ip);
+                List<string> dialogs = WhileAnswering(() => Click(host, "GenerateButton"), form => form.Close());
+                host.Wizard.Close();
+                Assert.Equal(new[] { "Read configuration" }, dialogs);
+                Assert.False(File.Exists(Downloaded));
+            }
+        }
+
+        [Fact]
+        public void ImportStopsWithoutIedNameOrImportTool()
+        {
+            using (Gateway gateway = new Gateway("dravevio", "<password>", "REU 610"))
+            {
+                Host host = ShowScanPage();
+                host.Kernel.Tools.Remove("SCLImport");
+                List<string> dialogs = WhileAnswering(() => Click(host, "GenerateButton"), form => form.Close());
+                File.WriteAllText(gateway.Cid, "<SCL><Header id=\"GW1\"/></SCL>");
+                host.Kernel.Tools["SCLImport"] = new DRAVEVIO.PCM.SCLImportTool();
+                dialogs.AddRange(WhileAnswering(() => Click(host, "GenerateButton"), form => form.Close()));
+                host.Wizard.Close();
+                Assert.Equal(new[] { "Import", "Import" }, dialogs);
+                Assert.Equal("REF 610", host.Relay.GetPropertyValue("IEDType"));
+            }
         }
 
         static Host ShowScanPage(params string[] args)
