@@ -98,9 +98,9 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
             char[] hasToChar = hasToStr.ToCharArray();
             string[] stringArray = null;
 
-            // The last two path segments are dropped, split and joined on the platform's directory
-            // separator. Example: "C:\A\B\C\D" splits into 5 parts, and the first 3 give "C:\A\B".
-            // The path needs at least one separator, otherwise the count is negative and
+            // The path is split and joined on the platform's directory separator, and its last two
+            // segments are dropped. Example: "C:\A\B\C\D" splits into 5 parts, and the first 3 give
+            // "C:\A\B". The path needs at least one separator, otherwise the count is negative and
             // String.Join throws.
             stringArray = ConnectivityPackagePath.Split(hasToChar);
 
