@@ -225,6 +225,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 Image image = Image.FromFile(Path.Combine(logoPath, "FI IED Common", "Configuration Wizard", "dravevio_logo.gif"));
                 // The logo is scaled to 64×32.
                 parentWizard.Picture = image.GetThumbnailImage(64, 32, null, System.IntPtr.Zero);
+                image.Dispose();
             }
             catch (FileNotFoundException)
             {
@@ -244,6 +245,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 // this runs. A missing "<IEDType>.jpg" falls back to the logo.
                 Size oldSize = parentWizard.Picture.Size;
                 parentWizard.Picture = image.GetThumbnailImage(oldSize.Width, oldSize.Height, null, System.IntPtr.Zero);
+                image.Dispose();
             }
             catch (FileNotFoundException)
             {
@@ -1161,11 +1163,16 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
 
             ReadFTPReply();
             // 220 is the server greeting. Any other code closes the connection and raises an
-            // IOException with the server's text.
+            // IOException with the greeting's text, whatever QUIT gets back.
             if (retValue != 220)
             {
-                this.FTPClose();
-                throw new IOException(reply.Substring(4));
+                string greeting = reply.Substring(4);
+                try
+                {
+                    this.FTPClose();
+                }
+                catch { }
+                throw new IOException(greeting);
             }
             if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("Connected to " + ip);
         }
@@ -1228,65 +1235,71 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
 
             //---->open the local file for writing<-----
             FileStream output = new FileStream(locFileName, FileMode.Open);
-            if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("File stream open");
-
-            //---->Create the data Socket<-----
-            this.CreateDataSocket();
-
-            //check if we want to resume the downloading process from an earlier download
-            long offset = 0;
-            if (resume)
+            bool completed = false;
+            try
             {
-                offset = output.Length;
+                if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("File stream open");
 
-                if (offset > 0)
+                //---->Create the data Socket<-----
+                this.CreateDataSocket();
+
+                //check if we want to resume the downloading process from an earlier download
+                long offset = 0;
+                if (resume)
                 {
-                    //-->set the REST command to resume downloading<--
-                    SendFTPCommand("REST " + offset);
+                    offset = output.Length;
 
-                    // 350 means the server accepted REST. Any other code restarts the download
-                    // from offset 0.
-                    if (retValue != 350)
-                        //if the FTP server does not support the REST command
-                        //then set offset at zero to start all over again.
-                        offset = 0;
+                    if (offset > 0)
+                    {
+                        //-->set the REST command to resume downloading<--
+                        SendFTPCommand("REST " + offset);
+
+                        // 350 means the server accepted REST. Any other code restarts the download
+                        // from offset 0.
+                        if (retValue != 350)
+                            //if the FTP server does not support the REST command
+                            //then set offset at zero to start all over again.
+                            offset = 0;
+                    }
+
+                    if (offset > 0)
+                    {
+                        if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("seeking to " + offset);
+                        //-->seek the file stream to the position where the downloading stopped.
+                        long npos = output.Seek(offset, SeekOrigin.Begin);
+
+                        if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("new pos=" + npos);
+                    }
                 }
 
-                if (offset > 0)
-                {
-                    if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("seeking to " + offset);
-                    //-->seek the file stream to the position where the downloading stopped.
-                    long npos = output.Seek(offset, SeekOrigin.Begin);
+                //--->send the command to download<---
+                SendFTPCommand("RETR " + remFileName);
 
-                    if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("new pos=" + npos);
+                // 150 and 125 are the preliminary replies that say the transfer is starting. When the
+                // completion reply came in the same read, ReadFTPLine kept that one.
+                completed = (retValue == 226 || retValue == 250);
+                if (retValue != 150 && retValue != 125 && !completed)
+                {
+                    throw new IOException(reply.Substring(4));
+                }
+
+                //-->download the file<--
+                while (true)
+                {
+                    bytes = cSocket.Receive(buffer, buffer.Length, 0);
+                    output.Write(buffer, 0, bytes);
+
+                    // Receive returns 0 when the server closes the data connection, which is how the
+                    // end of the file is detected. The final Write of 0 bytes writes nothing.
+                    if (bytes <= 0)
+                        break;
                 }
             }
-
-            //--->send the command to download<---
-            SendFTPCommand("RETR " + remFileName);
-
-            // 150 and 125 are the preliminary replies that say the transfer is starting. When the
-            // completion reply came in the same read, ReadFTPLine kept that one.
-            bool completed = (retValue == 226 || retValue == 250);
-            if (retValue != 150 && retValue != 125 && !completed)
+            finally
             {
-                throw new IOException(reply.Substring(4));
+                //---->close streams<----
+                output.Close();
             }
-
-            //-->download the file<--
-            while (true)
-            {
-                bytes = cSocket.Receive(buffer, buffer.Length, 0);
-                output.Write(buffer, 0, bytes);
-
-                // Receive returns 0 when the server closes the data connection, which is how the
-                // end of the file is detected. The final Write of 0 bytes writes nothing.
-                if (bytes <= 0)
-                    break;
-            }
-
-            //---->close streams<----
-            output.Close();
             if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("File stream closed");
 
             //---->close the data socket<----
