@@ -94,18 +94,16 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         #region Private Methods
         void Init()
         {
-            string hasToStr = Path.DirectorySeparatorChar.ToString();
-            char[] hasToChar = hasToStr.ToCharArray();
-            string[] stringArray = null;
+            string separator = Path.DirectorySeparatorChar.ToString();
 
             // The path is split and joined on the platform's directory separator, and its last two
             // segments are dropped. Example: "C:\A\B\C\D" splits into 5 parts, and the first 3 give
             // "C:\A\B". The path needs at least one separator, otherwise the count is negative and
             // String.Join throws.
-            stringArray = ConnectivityPackagePath.Split(hasToChar);
+            string[] stringArray = ConnectivityPackagePath.Split(Path.DirectorySeparatorChar);
 
             if (stringArray.Length > 0)
-                ConPackRootPath = String.Join(hasToStr, stringArray, 0, (stringArray.Length - 2));
+                ConPackRootPath = String.Join(separator, stringArray, 0, (stringArray.Length - 2));
 
             mre = new ManualResetEvent(false); //mre is used for identification of retrieved parameters.
 
@@ -211,15 +209,13 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         //Sets the default picture to the Wizard
         void SetDRAVEVIOLogo()
         {
-            string hasToStr = Path.DirectorySeparatorChar.ToString();
-            char[] hasToChar = hasToStr.ToCharArray();
-            string[] stringArray = null;
+            string separator = Path.DirectorySeparatorChar.ToString();
 
-            stringArray = ConnectivityPackagePath.Split(hasToChar);
+            string[] stringArray = ConnectivityPackagePath.Split(Path.DirectorySeparatorChar);
 
             string logoPath = "";
             if (stringArray.Length > 0)
-                logoPath = String.Join(hasToStr, stringArray, 0, (stringArray.Length - 2));
+                logoPath = String.Join(separator, stringArray, 0, (stringArray.Length - 2));
             try
             {
                 Image image = Image.FromFile(Path.Combine(logoPath, "FI IED Common", "Configuration Wizard", "dravevio_logo.gif"));
@@ -273,12 +269,12 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
             //If the active structure is not Eng., init tempObject from the Eng. structure.
             if (!nso.Kernel.Navigator.ActiveStructure.Equals(DataStructureType.Engineering))
             {
-                IPCMNavigatorStructure[] engStructure = nso.Kernel.Navigator.GetStructures();
-                IPCMNavigatorStructure ngStructure = null;
+                IPCMNavigatorStructure[] structures = nso.Kernel.Navigator.GetStructures();
+                IPCMNavigatorStructure engStructure = null;
 
-                foreach (IPCMNavigatorStructure structure in engStructure) if (structure.StructureType.Equals(DataStructureType.Engineering))
+                foreach (IPCMNavigatorStructure structure in structures) if (structure.StructureType.Equals(DataStructureType.Engineering))
                     {
-                        ngStructure = structure;
+                        engStructure = structure;
                         break;
                     }
 
@@ -286,7 +282,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 {
                     if (!((DRAVEVIO.PCM.Data.DataStructureObject)(nso.Dso)).DataStructureTypeCollection.Contains(DataStructureType.Engineering))
                         return "";
-                    tempObject = ngStructure.GetObject(nso.Dso);
+                    tempObject = engStructure.GetObject(nso.Dso);
                 }
                 catch
                 {
@@ -408,20 +404,20 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                     //get the types of the enums and the corresponding enum values before "asking" for the assembly. This is little
                     //tricky approach, but is required to make this work properly for all .NET framework versions
                     Assembly sclHandlerCommon = Assembly.LoadWithPartialName("DRAVEVIO.PCM.SCLHandlerCommon");
-                    Type t1 = sclHandlerCommon.GetType("DRAVEVIO.PCM.SCLHandlerCommon.enumImportType");
-                    Type t2 = sclHandlerCommon.GetType("DRAVEVIO.PCM.SCLHandlerCommon.enumObjectTypeHandling");
-                    Type t3 = sclHandlerCommon.GetType("DRAVEVIO.PCM.SCLHandlerCommon.enumTechKeyDesignation");
+                    Type importType = sclHandlerCommon.GetType("DRAVEVIO.PCM.SCLHandlerCommon.enumImportType");
+                    Type objectTypeHandling = sclHandlerCommon.GetType("DRAVEVIO.PCM.SCLHandlerCommon.enumObjectTypeHandling");
+                    Type techKeyDesignation = sclHandlerCommon.GetType("DRAVEVIO.PCM.SCLHandlerCommon.enumTechKeyDesignation");
 
 
                     //get the values before acquiring the assembly
-                    if (t1.IsEnum)
-                        objMode = t1.GetField("Update").GetValue("Update");
+                    if (importType.IsEnum)
+                        objMode = importType.GetField("Update").GetValue("Update");
 
-                    if (t2.IsEnum)
-                        objectUnknownsHandling = t2.GetField("DontImportUnknown").GetValue("DontImportUnknown");
+                    if (objectTypeHandling.IsEnum)
+                        objectUnknownsHandling = objectTypeHandling.GetField("DontImportUnknown").GetValue("DontImportUnknown");
 
-                    if (t3.IsEnum)
-                        objectTechKeyDesig = t3.GetField("UseSCLNames").GetValue("UseSCLNames");
+                    if (techKeyDesignation.IsEnum)
+                        objectTechKeyDesig = techKeyDesignation.GetField("UseSCLNames").GetValue("UseSCLNames");
 
                     // The argument order must match the SCLImportOptions constructor: import mode,
                     // tech key designation, unknowns handling, then three further values.
@@ -498,11 +494,10 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                     // IEDType. Failures to set it are ignored.
                     if (nso.Dso.HasProperty("SCLIedType"))
                     {
-                        object ha = null;
-                        ha = nso.Dso.GetPropertyValue("SCLIedType");
+                        object sclIedType = nso.Dso.GetPropertyValue("SCLIedType");
                         try
                         {
-                            nso.Dso.SetPropertyValue("IEDType", ha);
+                            nso.Dso.SetPropertyValue("IEDType", sclIedType);
                         }
                         catch { }
                     }
@@ -1005,7 +1000,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                     // are rejected.
                     FTPAuthentication(userName, password);
                 }
-                catch (Exception ee1)
+                catch (Exception loginError)
                 {
                     bool retryLogin = true;
                     PasswordDialog dlg = new PasswordDialog();
@@ -1025,14 +1020,14 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                             }
                             catch
                             {
-                                MessageBox.Show(dlg, resourceManager.GetString("loginFailed") + "\n" + ee1.Message, resourceManager.GetString("readConf"),
+                                MessageBox.Show(dlg, resourceManager.GetString("loginFailed") + "\n" + loginError.Message, resourceManager.GetString("readConf"),
                                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                 retryLogin = true;
                             }
                         }
                         else
                         {
-                            MessageBox.Show(dlg, resourceManager.GetString("loginFailed") + "\n" + ee1.Message, resourceManager.GetString("readConf"),
+                            MessageBox.Show(dlg, resourceManager.GetString("loginFailed") + "\n" + loginError.Message, resourceManager.GetString("readConf"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             Cleanup();
                             return;
@@ -1071,9 +1066,9 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                     //Close the connection since the file has downloaded successfully
                     FTPClose();
                 }
-                catch (Exception e2)
+                catch (Exception downloadError)
                 {
-                    MessageBox.Show(this, resourceManager.GetString("getConfFailed") + "\n" + e2.Message, resourceManager.GetString("readConf"),
+                    MessageBox.Show(this, resourceManager.GetString("getConfFailed") + "\n" + downloadError.Message, resourceManager.GetString("readConf"),
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     Cleanup();
                     return;
@@ -1286,7 +1281,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 //-->download the file<--
                 while (true)
                 {
-                    bytes = cSocket.Receive(buffer, buffer.Length, 0);
+                    bytes = dataSocket.Receive(buffer, buffer.Length, 0);
                     output.Write(buffer, 0, bytes);
 
                     // Receive returns 0 when the server closes the data connection, which is how the
@@ -1303,10 +1298,10 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
             if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("File stream closed");
 
             //---->close the data socket<----
-            if (cSocket.Connected)
+            if (dataSocket.Connected)
             {
-                cSocket.Close();
-                cSocket = null;
+                dataSocket.Close();
+                dataSocket = null;
                 if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("Data socket closed");
             }
 
@@ -1348,10 +1343,10 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         void Cleanup()
         {
             //---->close the both sockets<----
-            if (cSocket != null)
+            if (dataSocket != null)
             {
-                cSocket.Close();
-                cSocket = null;
+                dataSocket.Close();
+                dataSocket = null;
             }
             if (clientSocket != null)
             {
@@ -1471,7 +1466,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
             int port = (parts[4] << 8) + parts[5];
 
             //---->create new data socket<-----
-            cSocket = new Socket(AddressFamily.InterNetwork,
+            dataSocket = new Socket(AddressFamily.InterNetwork,
                                 SocketType.Stream, ProtocolType.Tcp);
 
             //---->create a new end point using the server address and the port from the reply<----
@@ -1480,7 +1475,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
             //---->connect to the remote host<----
             try
             {
-                cSocket.Connect(ep);
+                dataSocket.Connect(ep);
                 if (debug) nso.Kernel.Navigator.OutputWindow.AddPane().OutputText("Data Socket connected");
             }
             catch (Exception)
@@ -1555,9 +1550,9 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         #region Variables for the FTP Download logic
         private int bytes;
         /// <summary>
-        /// clientSocket carries the FTP commands and cSocket carries the file data.
+        /// clientSocket carries the FTP commands and dataSocket carries the file data.
         /// </summary>
-        private Socket clientSocket = null, cSocket = null; //default null for server socket
+        private Socket clientSocket = null, dataSocket = null; //default null for server socket
         int remotePort = 21;
         bool debug = false;
 
@@ -1592,11 +1587,10 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         /// </summary>
         public ConfigurationWizardAvanti()
         {
-            string ConPackRootPath1 = "";
-            ConPackRootPath1 = Path.GetDirectoryName(Assembly.GetCallingAssembly().Location);
-            if (String.Compare(Directory.GetParent(ConPackRootPath1).Name, "PCMFrame", true) == 0)
-                ConPackRootPath1 = Directory.GetParent(ConPackRootPath1).Parent.FullName;
-            ConnectivityPackagePath = ConPackRootPath1;
+            string packagePath = Path.GetDirectoryName(Assembly.GetCallingAssembly().Location);
+            if (String.Compare(Directory.GetParent(packagePath).Name, "PCMFrame", true) == 0)
+                packagePath = Directory.GetParent(packagePath).Parent.FullName;
+            ConnectivityPackagePath = packagePath;
 
             // The status texts are read once here, in the current UI culture.
             timeOut = resourceManager.GetString("timeout");
