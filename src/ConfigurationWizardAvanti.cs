@@ -280,7 +280,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
 
                 try
                 {
-                    if (!((DRAVEVIO.PCM.Data.DataStructureObject)(nso.Dso)).DataStructureTypeCollection.Contains(DataStructureType.Engineering))
+                    if (!nso.Dso.DataStructureTypeCollection.Contains(DataStructureType.Engineering))
                         return "";
                     tempObject = engStructure.GetObject(nso.Dso);
                 }
@@ -343,19 +343,15 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         {
             bool result = true;
             bool fgenericSCLH = false;
-            Guid OldID;
-            IPCMKernel kernel = null;
-            string iedName = "";
-
-            iedName = GetIEDNameFromSCL(sclFileName);
+            string iedName = GetIEDNameFromSCL(sclFileName);
 
             if (nso.Dso.HasProperty("IEDType"))
                 nso.Dso.SetPropertyValue("IEDType", nso.Dso.GetPropertyValue("IEDType"));
 
             // The GUID, kernel and structure type are saved now because nso may no longer be valid
             // after the import.
-            OldID = nso.GuidValue;
-            kernel = nso.Kernel;
+            Guid OldID = nso.GuidValue;
+            IPCMKernel kernel = nso.Kernel;
             DataStructureType structureType = nso.StructureType;
 
             // An SCL file without an IED name aborts the import before any tool is called.
@@ -655,8 +651,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                             {
                                 // A null or missing value throws here and is reported as a failed
                                 // type scan.
-                                string version = jobDesc[0].Value.ToString().Trim();
-                                actualType = version;
+                                actualType = jobDesc[0].Value.ToString().Trim();
                             }
                             catch
                             {
@@ -827,8 +822,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
 
         private void OnlineOfflinePage_Enter(object sender, System.EventArgs e)
         {
-            System.Drawing.Size frmsize = new Size(440, 450);
-            ((WizardPage)sender).FindForm().Size = frmsize;
+            ((WizardPage)sender).FindForm().Size = new Size(440, 450);
             SetWizardRelayImage();
             try
             {
@@ -1100,11 +1094,8 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 //Collection of the verbs
                 PCMVerbCollection verbCollection = new PCMVerbCollection();
 
-                Guid OldID;
-                IPCMKernel kernel = null;
-
-                OldID = nso.GuidValue;
-                kernel = nso.Kernel;
+                Guid OldID = nso.GuidValue;
+                IPCMKernel kernel = nso.Kernel;
 
                 DataStructureType structureType = nso.StructureType;
                 if (nso.PCMObjectType != null)
@@ -1215,8 +1206,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         void FTPDownload(string remFileName, string locFile, bool resume)
         {
             //---->check the local file and remote files exists<----
-            string locFileName = "";
-            locFileName = locFile;
+            string locFileName = locFile;
             this.SetBinaryMode(true);
 
             if (locFileName.Equals(""))
@@ -1398,7 +1388,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         {
             //Sends the server specified FTP command.
             command = command.Replace("\r", "").Replace("\n", "");
-            byte[] cmd = Encoding.ASCII.GetBytes((command + "\r\n").ToCharArray());
+            byte[] cmd = Encoding.ASCII.GetBytes(command + "\r\n");
             clientSocket.Send(cmd, cmd.Length, 0);
             // Every command reads exactly one reply, and callers then test retValue and reply.
             ReadFTPReply();
