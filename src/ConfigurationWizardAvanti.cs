@@ -930,13 +930,13 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
         {
             bool useSCL = false;
             //get the file path for using as file save dialog box
-            string pcmDataLocation = "";
+            string cidFilePath = "";
             // The CID file goes into a folder "FIConPackImportedCID", under PCMDataLocation when
             // that is set, or else next to this assembly.
             if (PCMDataLocation != "")
-                pcmDataLocation = Path.Combine(Path.Combine(PCMDataLocation, "FIConPackImportedCID"), "spazc40x.cid");
+                cidFilePath = Path.Combine(Path.Combine(PCMDataLocation, "FIConPackImportedCID"), "spazc40x.cid");
             else
-                pcmDataLocation = Path.Combine(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "FIConPackImportedCID"), "spazc40x.cid");
+                cidFilePath = Path.Combine(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "FIConPackImportedCID"), "spazc40x.cid");
 
             string ip = "";
             string userName = "dravevio";
@@ -1045,8 +1045,8 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                     // The old file is deleted so that the download, which opens the file without
                     // truncating, holds only the new content. Failures here are ignored, and the
                     // download then reports its own error.
-                    if (File.Exists(pcmDataLocation))
-                        File.Delete(pcmDataLocation);
+                    if (File.Exists(cidFilePath))
+                        File.Delete(cidFilePath);
 
                 }
                 catch { }
@@ -1054,7 +1054,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 try
                 {
                     //Get the file
-                    FTPDownload("spazc40x.cid", pcmDataLocation, false);
+                    FTPDownload("spazc40x.cid", cidFilePath, false);
 
 
                     //Close the connection since the file has downloaded successfully
@@ -1069,7 +1069,7 @@ namespace DRAVEVIO.FI.ConfigurationWizardAvanti
                 }
 
                 //Import the file
-                ImportFile(pcmDataLocation);
+                ImportFile(cidFilePath);
             }
         }
         #endregion
